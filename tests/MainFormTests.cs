@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Controllers;
+using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Entities;
+using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Forms;
+using Xunit;
+
+namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
+{
+    public class MainFormTests : EditorTestBase
+    {
+        private MainForm ShowForm()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static DataGridView Grid(MainForm form)
+        {
+            return (DataGridView)Find<SplitContainer>(form, "splitContainerMainUp").Panel1.Controls[0];
+        }
+
+        private void SaveGccAndMsvc()
+        {
+            CompilerInformation gcc = new CompilerInformation("GCC", "3.4.5", this.ExistingFolder("gcc"), "GNU");
+            MainController.Instance.CompilerInformation = new List<CompilerInformation>
+            {
+                new CompilerInformation("MSVC", "9.0", this.ExistingFolder("vc"), ""), gcc
+            };
+            MainController.Instance.DefaultCompiler = gcc;
+            MainController.Instance.SaveConfigFile();
+            MainController.Reset();
+        }
+
+        [Fact]
+        public void TheWindowShowsTheLoadedListAndCancelClosesWithoutSaving()
+        {
+            this.SaveGccAndMsvc();
+            MainController.Instance.LoadConfigFile();
+            File.Delete(MainController.ConfigFilename);
+            MainForm form = this.ShowForm();
+
+            DataGridView grid = Grid(form);
+            Assert.Equal("MSVC", grid.Rows[0].Cells["Compiler"].Value);
+            Assert.Equal("GCC", grid.Rows[1].Cells["Compiler"].Value);
+            ComboBox defaultBox = Find<ComboBox>(form, "comboBoxDefaultCompiler");
+            Assert.Equal(2, defaultBox.Items.Count);
+            Assert.Equal("GCC (3.4.5)", ((CompilerInformation)defaultBox.SelectedItem).DisplayName);
+
+            defaultBox.SelectedIndex = 0;
+            Assert.Equal("MSVC (9.0)", MainController.Instance.DefaultCompiler.DisplayName);
+
+            Find<Button>(form, "buttonCancel").PerformClick();
+            Application.DoEvents();
+
+            Assert.True(form.IsDisposed);
+            Assert.False(File.Exists(MainController.ConfigFilename));
+        }
+
+        [Fact]
+        public void ReloadShowsTheFileAgainOrTheLoadError()
+        {
+            MainForm form = this.ShowForm();
+            this.SaveGccAndMsvc();
+
+            Find<Button>(form, "buttonReload").PerformClick();
+            Assert.Equal("GCC", Grid(form).Rows[1].Cells["Compiler"].Value);
+
+            File.WriteAllText(MainController.ConfigFilename, "not xml");
+            Find<Button>(form, "buttonReload").PerformClick();
+            Assert.StartsWith("Can not load configuration file", Assert.Single(Shown.Messages));
+            form.Close();
+        }
+
+        [Fact]
+        public void OkRefusesDoubleEntriesAndOtherwiseSavesAndCloses()
+        {
+            string gcc = this.ExistingFolder("gcc");
+            MainController.Instance.CompilerInformation = new List<CompilerInformation>
+            {
+                new CompilerInformation("GCC", "3.4.5", gcc, ""),
+                new CompilerInformation("GCC", "3.4.5", gcc, "")
+            };
+            MainForm form = this.ShowForm();
+
+            Find<Button>(form, "buttonOK").PerformClick();
+            Assert.Contains("Multiple definition for: GCC 3.4.5", Assert.Single(Shown.Messages));
+            Assert.False(form.IsDisposed);
+            Assert.False(File.Exists(MainController.ConfigFilename));
+
+            MainController.Instance.CompilerInformation.RemoveAt(1);
+            Find<Button>(form, "buttonOK").PerformClick();
+            Application.DoEvents();
+
+            Assert.True(form.IsDisposed);
+            Assert.Contains("<Path>" + gcc + "</Path>", File.ReadAllText(MainController.ConfigFilename));
+        }
+    }
+}
