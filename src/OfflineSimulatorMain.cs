@@ -29,6 +29,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor
             MainForm mainForm = null;
             try
             {
+                UnhandledExceptionFilter.Init();
                 Application.EnableVisualStyles();
 
                 Application.SetCompatibleTextRenderingDefault(false);
@@ -44,14 +45,15 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor
                     }
                     catch (CanNotLoadFileException ex)
                     {
-                        // Retry tries the load again. Cancel continues with whatever state the
-                        // controller has after the failed load.
+                        // Retry tries the load again. Cancel deletes the config file and continues
+                        // with whatever state the controller has after the failed load.
                         string errorMsg = "Problem: " + ex.Message + "\"Cancel\" will delete old Config File.";
                         string caption = Properties.Resources.CaptionLoadConfigFile;
                         DialogResult result = MessageBox.Show(errorMsg, caption, MessageBoxButtons.RetryCancel);
 
                         if (result == DialogResult.Cancel)
                         {
+                            MainController.Instance.DeleteConfigFile();
                             breakLoop = false;
                         }
                     }

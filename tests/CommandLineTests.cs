@@ -33,6 +33,15 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
         }
 
         [Fact]
+        public void AutodetectTakesTheRegistryPathWithoutTrailingBackslashes()
+        {
+            List<CompilerInformation> entries = null;
+            WithProductDir("10.0", @"\\server\vs\VC\", () => entries = CheckCommandLine("--autodetect"));
+
+            Assert.Contains(entries, e => e.Name == "MSVC" && e.Version == "10.0" && e.Path == @"\\server\vs\VC");
+        }
+
+        [Fact]
         public void AMalformedEntryShowsTheErrorAndStopsParsing()
         {
             List<CompilerInformation> entries = CheckCommandLine("x-y-z-k=GCC-v=3.4.5-p=/opt/gcc", "k=MSVC-v=9.0", "x-y-z-k=MSVC-v=9.0-p=/opt/vc");

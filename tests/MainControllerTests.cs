@@ -104,6 +104,33 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
         }
 
         [Fact]
+        public void AWrongRootElementIsReportedAsCorruptedAndKeepsTheList()
+        {
+            MainController.Instance.CompilerInformation.Add(new CompilerInformation("GCC", "3.4.5", "/gcc", ""));
+            File.WriteAllText(MainController.ConfigFilename, "<Compilers><Compiler name=\"MSVC\"/></Compilers>");
+
+            MainController.Instance.LoadConfigFile();
+
+            Assert.Equal("GCC", Assert.Single(MainController.Instance.CompilerInformation).Name);
+            int corrupted = Shown.Messages.IndexOf("Can not write to configuration file, return code: {0}");
+            Assert.Equal("Error at loading configuration file.", Shown.Captions[corrupted]);
+        }
+
+        [Fact]
+        public void ASchemaErrorIsShownAndLoadingGoesOn()
+        {
+            File.WriteAllText(MainController.ConfigFilename,
+                "<CompilerInstallationPaths version=\"1.0\"><Compiler name=\"GCC\"><Version>3.4.5</Version>" +
+                "<Path>/gcc</Path><Description/><Unknown/></Compiler></CompilerInstallationPaths>");
+
+            MainController.Instance.LoadConfigFile();
+
+            Assert.Equal("/gcc", Assert.Single(MainController.Instance.CompilerInformation).Path);
+            Assert.Equal("Error at loading configuration file.", Assert.Single(Shown.Captions));
+            Assert.Contains("Can not validate configuration file.", Shown.Messages[0]);
+        }
+
+        [Fact]
         public void AFileThatIsNotXmlCannotBeLoaded()
         {
             File.WriteAllText(MainController.ConfigFilename, "<CompilerInstallationPaths>");

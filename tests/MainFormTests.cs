@@ -61,6 +61,23 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
         }
 
         [Fact]
+        public void AutodetectAddsTheDetectedCompilerOnce()
+        {
+            string vc = this.ExistingFolder("vc");
+            MainForm form = this.ShowForm();
+
+            WithProductDir("9.0", vc + @"\", () =>
+            {
+                Find<Button>(form, "buttonAutodetect").PerformClick();
+                Find<Button>(form, "buttonAutodetect").PerformClick();
+            });
+
+            Assert.Single(MainController.Instance.CompilerInformation, c => c.Version == "9.0" && c.Path == vc);
+            Assert.Equal(vc, Grid(form).Rows[0].Cells["Path"].Value);
+            form.Close();
+        }
+
+        [Fact]
         public void ReloadShowsTheFileAgainOrTheLoadError()
         {
             MainForm form = this.ShowForm();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Controllers;
 using Xunit;
 
@@ -61,6 +62,27 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
         protected string ExistingFolder(string name)
         {
             return Directory.CreateDirectory(Path.Combine(this.Folder, name)).FullName;
+        }
+
+        /// <summary>
+        /// Runs the action while Mono's registry holds the ProductDir value that Autodetect reads
+        /// for the given MSVC version, and removes the value afterwards.
+        /// </summary>
+        protected static void WithProductDir(string version, string productDir, Action action)
+        {
+            string key = @"SOFTWARE\Microsoft\VisualStudio\" + version + @"\Setup\VC";
+            Registry.SetValue(@"HKEY_LOCAL_MACHINE\" + key, "ProductDir", productDir);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                using (RegistryKey vc = Registry.LocalMachine.OpenSubKey(key, true))
+                {
+                    vc.DeleteValue("ProductDir");
+                }
+            }
         }
 
         protected static T Find<T>(Control form, string name) where T : Control

@@ -131,9 +131,8 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 if (path != null)
                 {
                     // Trailing backslashes are removed so the path matches what the user would
-                    // enter, e.g. "C:\VS\VC\" becomes "C:\VS\VC". Leading backslashes are also
-                    // stripped, which would damage UNC paths.
-                    detectedCompilers.Add(new CompilerInformation(MSVC, version, path.Trim('\\'), ""));
+                    // enter, e.g. "C:\VS\VC\" becomes "C:\VS\VC".
+                    detectedCompilers.Add(new CompilerInformation(MSVC, version, path.TrimEnd('\\'), ""));
                 }
                 
             }

@@ -175,10 +175,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 message, e.Message);
             message = sb.ToString();
             
-            // This passes the text as the caption and null as the message, so ShowError(caption,
-            // message) throws ArgumentNullException. During LoadConfigFile that exception becomes
-            // CanNotLoadFileException.
-            MessagesHandler.Instance.ShowError(message, null);
+            MessagesHandler.Instance.ShowError(Resources.CaptionLoadConfigFile, message);
        }
 
         #endregion
@@ -240,9 +237,8 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 stream.Seek(0, SeekOrigin.Begin);
                 StreamReader reader = new StreamReader(stream);
                 XmlReader schemaReader = XmlReader.Create(stream);
-                // The first argument of Schemas.Add is the target namespace, and that string must
-                // match the schema's own targetNamespace or Add throws.
-                doc.Schemas.Add("xmlns:xsi", schemaReader);
+                // A null namespace makes the schema take its own targetNamespace.
+                doc.Schemas.Add(null, schemaReader);
 
 
                 // Loading happens after the schema is registered because Validate checks against
@@ -258,7 +254,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 if (document.Name != rootElementName)
                 {
                     String message = Resources.ErrorMsgConfigFileCorrupted;
-                    MessagesHandler.Instance.ShowError(message, null);
+                    MessagesHandler.Instance.ShowError(Resources.CaptionLoadConfigFile, message);
                     return;
                 }
                 // Compilers are replaced rather than merged, but the previous default is kept
@@ -576,7 +572,6 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                             String message = Resources.ErrorMsgDoubleItemInTable;
                             message += "\nMultiple definition for: " + otherInfo.Name + " " + otherInfo.Version;
                             
-                            // The caption comes first here, unlike in SchemaValidationHandler.
                             MessagesHandler.Instance.ShowError(caption, message);
                             
                             return doubleItem;

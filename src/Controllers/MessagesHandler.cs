@@ -172,8 +172,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 throw new ArgumentException("MessageHandler:ShowError>caption and message can not be empty.");
             }
             string x = message;
-            // The information dialog uses the error icon, just as ShowError does.
-            MessageBox.Show(x, caption, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+            MessageBox.Show(x, caption, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             Console.WriteLine(message);
         }
     }
