@@ -1,5 +1,7 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor
 {
@@ -15,6 +17,14 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor
             // Unhandled exceptions on the UI thread are thrown instead of being shown in the
             // default Windows Forms dialog, so the caller's own handler is what reports them.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+            // Mono ignores that mode and raises ThreadException instead; rethrowing there lets the
+            // exception leave the message loop all the same.
+            Application.ThreadException += new ThreadExceptionEventHandler(rethrowThreadException);
+        }
+
+        private static void rethrowThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            ExceptionDispatchInfo.Capture(e.Exception).Throw();
         }
 
         /// <summary>Handles a global catch exception.
