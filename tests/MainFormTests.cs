@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Controllers;
 using torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Entities;
@@ -58,6 +60,48 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
 
             Assert.True(form.IsDisposed);
             Assert.False(File.Exists(MainController.ConfigFilename));
+        }
+
+        [Fact]
+        public void AnEditInTheBlankRowReachesTheController()
+        {
+            MainForm form = this.ShowForm();
+            DataGridView grid = Grid(form);
+
+            grid.CurrentCell = grid[0, grid.Rows.Count - 1];
+            grid.BeginEdit(true);
+            Application.DoEvents();
+            ComboBox compilerBox = (ComboBox)grid.EditingControl.Controls[0];
+            Assert.Contains("MSVC", compilerBox.Items.Cast<string>());
+            compilerBox.Text = "MSVC";
+            Find<ComboBox>(form, "comboBoxDefaultCompiler").Focus();
+            Application.DoEvents();
+
+            Assert.Single(MainController.Instance.CompilerInformation, c => c.Name == "MSVC");
+            Assert.Equal("MSVC", grid.Rows[0].Cells["Compiler"].Value);
+            form.Close();
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelectedRow()
+        {
+            MainController.Instance.CompilerInformation = new List<CompilerInformation>
+            {
+                new CompilerInformation("GCC", "3.4.5", "/gcc", ""),
+                new CompilerInformation("MSVC", "9.0", "/vc", "")
+            };
+            MainForm form = this.ShowForm();
+            DataGridView grid = Grid(form);
+
+            grid.Rows[0].Selected = true;
+            foreach (string keyEvent in new[] { "OnKeyDown", "OnKeyUp" })
+            {
+                MethodInfo raise = typeof(DataGridView).GetMethod(keyEvent, BindingFlags.NonPublic | BindingFlags.Instance);
+                raise.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+            }
+
+            Assert.Equal("MSVC", Assert.Single(MainController.Instance.CompilerInformation, c => c.Name != "").Name);
+            form.Close();
         }
 
         [Fact]

@@ -27,6 +27,11 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
         /// </summary>
         private SynchronizeDataDelegate synchronizeData;
         private Dictionary<string, List<string>> compilers;
+        /// <summary>
+        /// True under Mono, whose DataGridView has no EditingPanel, gives the custom editors no
+        /// focus and cannot be rebound while it changes the current cell or edits its new row.
+        /// </summary>
+        private static readonly bool isMono = Type.GetType("Mono.Runtime") != null;
 
         public CustomDataGridView()
         {
@@ -37,8 +42,14 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             this.BackgroundColor = SystemColors.Control;
             this.EditMode = DataGridViewEditMode.EditOnEnter;
             this.AllowUserToOrderColumns = false;
-            this.AllowUserToAddRows = true;
-            this.AllowUserToDeleteRows = true;
+            // Under Mono the table keeps one blank row at its end in place of the grid's new row,
+            // and Delete is left to the KeyUp handler.
+            this.AllowUserToAddRows = !isMono;
+            this.AllowUserToDeleteRows = !isMono;
+            if (isMono)
+            {
+                this.DataSourceChanged += new EventHandler(this.CustomDataGridView_DataSourceChanged);
+            }
 
             // event handler for editing controls
             this.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(EditingControlShowingHandler);
@@ -117,6 +128,50 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
         }
 
         /// <summary>
+        /// Under Mono, appends the blank row that stands in for the grid's new row.
+        /// </summary>
+        private void CustomDataGridView_DataSourceChanged(object sender, EventArgs e)
+        {
+            this.AddEmptyRow();
+        }
+
+        /// <summary>
+        /// Calls SynchronizeData after an editor has written its value. Mono raises Leave while it
+        /// changes the current cell, where rebinding the grid fails, so there the call waits for
+        /// the current message; while the cell is still in edit mode (focus went to another
+        /// control, such as the OK button) it is made at once.
+        /// </summary>
+        private void synchronizeEdit()
+        {
+            if (this.SynchronizeData == null)
+            {
+                return;
+            }
+
+            if (!isMono || this.IsCurrentCellInEditMode)
+            {
+                this.SynchronizeData();
+            }
+            else
+            {
+                this.BeginInvoke(new MethodInvoker(this.synchronizeKeepingCurrentCell));
+            }
+        }
+
+        /// <summary>
+        /// Synchronizes, then puts the current cell back where the user moved it.
+        /// </summary>
+        private void synchronizeKeepingCurrentCell()
+        {
+            Point currentCellAddress = this.CurrentCellAddress;
+            this.SynchronizeData();
+            if (currentCellAddress.X >= 0 && currentCellAddress.Y >= 0 && currentCellAddress.Y < this.Rows.Count)
+            {
+                this.CurrentCell = this[currentCellAddress.X, currentCellAddress.Y];
+            }
+        }
+
+        /// <summary>
         /// Deletes the selected row from the table on Delete or Backspace, then moves the selection
         /// to a neighbour.
         /// </summary>
@@ -186,11 +241,18 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             try
             {
                 // The custom control is placed over the default editor, and any control left from
-                // the previous cell is cleared first.
-                this.EditingPanel.Controls.Clear();
+                // the previous cell is cleared first. Mono has no EditingPanel, so there the
+                // custom control is hosted in the default editor, which covers the cell.
+                Control editingHost = isMono ? args.Control : this.EditingPanel;
+                editingHost.Controls.Clear();
                 string sCurrentCellValue = "";
-                // Falls back to the default editor's text when no cell is selected.
-                if (this.SelectedCells.Count > 0)
+                // Falls back to the default editor's text when no cell is selected. Mono still
+                // names the previous cell in SelectedCells here, so the current cell is read.
+                if (isMono)
+                {
+                    sCurrentCellValue = this.CurrentCell.Value as string;
+                }
+                else if (this.SelectedCells.Count > 0)
                 {
                     sCurrentCellValue = this.SelectedCells[0].Value as string;
                 }
@@ -210,7 +272,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                     comboBoxCompiler.Dock = DockStyle.Fill;
                     comboBoxCompiler.BringToFront();
                     comboBoxCompiler.Leave += new EventHandler(this.cboxcompiler_Leave);
-                    this.EditingPanel.Controls.Add(comboBoxCompiler);
+                    editingHost.Controls.Add(comboBoxCompiler);
                 }
                 else if (this.CurrentCell.ColumnIndex == (this.DataSource as DataTable).Columns.IndexOf(this.columnVersionName))
                 {
@@ -235,7 +297,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                     comboBoxVersion.Dock = DockStyle.Fill;
                     comboBoxVersion.BringToFront();
                     comboBoxVersion.Leave += new EventHandler(this.cboxversion_Leave);
-                    this.EditingPanel.Controls.Add(comboBoxVersion as Control);
+                    editingHost.Controls.Add(comboBoxVersion as Control);
                 }
                 else if (this.CurrentCell.ColumnIndex == (this.DataSource as DataTable).Columns.IndexOf(this.columnPathName))
                 {
@@ -245,7 +307,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                     textBoxLocal.Dock = DockStyle.Fill;
                     textBoxLocal.Leave += new EventHandler(this.pathcontrol_Leave);
                     textBoxLocal.BringToFront();
-                    this.EditingPanel.Controls.Add(textBoxLocal);
+                    editingHost.Controls.Add(textBoxLocal);
                 }
                 else if (this.CurrentCell.ColumnIndex == (this.DataSource as DataTable).Columns.IndexOf(this.columnDescriptionName))
                 {
@@ -255,7 +317,20 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                     textBoxDescription.Dock = DockStyle.Fill;
                     textBoxDescription.Leave += new EventHandler(this.descriptionTextBox_Leave);
                     textBoxDescription.BringToFront();
-                    this.EditingPanel.Controls.Add(textBoxDescription);
+                    editingHost.Controls.Add(textBoxDescription);
+                }
+
+                // Mono gives the custom control no focus, so it is focused once the message loop
+                // has shown it; for the path control that is its text box, not its "..." button.
+                if (isMono && this.IsHandleCreated && editingHost.Controls.Count > 0)
+                {
+                    Control editor = editingHost.Controls[0];
+                    if (editor.Controls.ContainsKey("textBoxPath"))
+                    {
+                        editor = editor.Controls["textBoxPath"];
+                    }
+
+                    this.BeginInvoke(new Func<bool>(editor.Focus));
                 }
             }
             catch (Exception exception)
@@ -281,10 +356,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             }
             (this.DataSource as DataTable).Rows[rowIndex][colIndex] = newValue;
 
-            if (this.SynchronizeData != null)
-            {
-                this.SynchronizeData();
-            }
+            this.synchronizeEdit();
         }
 
         private void cboxversion_Leave(object sender, System.EventArgs e)
@@ -314,10 +386,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 (this.DataSource as DataTable).Rows[rowIndex][colIndex] = sVersion;
             }
 
-            if (this.SynchronizeData != null)
-            {
-                this.SynchronizeData();
-            }
+            this.synchronizeEdit();
         }
 
         private void cboxcompiler_Leave(object sender, System.EventArgs e)
@@ -345,10 +414,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 (this.DataSource as DataTable).Rows[rowIndex][colIndex] = sCompiler;
             }
 
-            if (this.SynchronizeData != null)
-            {
-                this.SynchronizeData();
-            }
+            this.synchronizeEdit();
         }
 
         private void descriptionTextBox_Leave(object sender, System.EventArgs e)
@@ -377,10 +443,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 (this.DataSource as DataTable).Rows[rowIndex][colIndex] = sText;
             }
 
-            if (this.SynchronizeData != null)
-            {
-                this.SynchronizeData();
-            }
+            this.synchronizeEdit();
         }
 
         protected void textButton_OnChanged(object sender, PathChangedEventArgs e)
