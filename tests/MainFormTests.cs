@@ -93,6 +93,11 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
             MainForm form = this.ShowForm();
             DataGridView grid = Grid(form);
 
+            Find<Button>(form, "buttonOK").Focus();
+            System.Drawing.Rectangle header = grid.GetCellDisplayRectangle(-1, 0, false);
+            MethodInfo mouseDown = typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            mouseDown.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + 5, 0) });
+            Assert.True(grid.ContainsFocus);
             grid.Rows[0].Selected = true;
             foreach (string keyEvent in new[] { "OnKeyDown", "OnKeyUp" })
             {

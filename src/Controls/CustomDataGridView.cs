@@ -49,6 +49,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             if (isMono)
             {
                 this.DataSourceChanged += new EventHandler(this.CustomDataGridView_DataSourceChanged);
+                this.MouseDown += new MouseEventHandler(this.CustomDataGridView_MouseDown);
             }
 
             // event handler for editing controls
@@ -133,6 +134,18 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
         private void CustomDataGridView_DataSourceChanged(object sender, EventArgs e)
         {
             this.AddEmptyRow();
+        }
+
+        /// <summary>
+        /// Under Mono, focuses the grid when it is clicked, e.g. on a row header, so that Delete
+        /// reaches the KeyUp handler; a click while a cell editor has the focus changes nothing.
+        /// </summary>
+        private void CustomDataGridView_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (!this.ContainsFocus)
+            {
+                this.Focus();
+            }
         }
 
         /// <summary>
