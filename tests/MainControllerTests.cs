@@ -33,6 +33,10 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
             Assert.Equal(new[] { "MSVC", "9.0", msvc }, new[] { loaded[1].Name, loaded[1].Version, loaded[1].Path });
             Assert.Equal("GCC (3.4.5)", MainController.Instance.DefaultCompiler.DisplayName);
             Assert.Empty(Shown.Messages);
+
+            // Saved again, the loaded default stays in the file.
+            MainController.Instance.SaveConfigFile();
+            Assert.Contains("<DefaultCompiler>", File.ReadAllText(MainController.ConfigFilename));
         }
 
         [Fact]

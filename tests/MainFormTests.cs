@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -83,12 +84,31 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
         }
 
         [Fact]
+        public void AnEditInAGridSortedByItsHeaderReachesTheRowItShows()
+        {
+            MainController.Instance.CompilerInformation.Add(new CompilerInformation("MSVC", "9.0", "/vc", ""));
+            MainForm form = this.ShowForm();
+            DataGridView grid = Grid(form);
+
+            // Sorted, the blank row comes first and the editor of the first cell moves to it.
+            grid.Sort(grid.Columns["Compiler"], ListSortDirection.Ascending);
+            Application.DoEvents();
+            grid.EditingControl.Controls[0].Text = "GCC";
+            Find<ComboBox>(form, "comboBoxDefaultCompiler").Focus();
+            Application.DoEvents();
+
+            Assert.Equal(new[] { "MSVC", "GCC" }, MainController.Instance.CompilerInformation.Select(c => c.Name).Where(n => n != ""));
+            form.Close();
+        }
+
+        [Fact]
         public void DeleteRemovesTheSelectedRow()
         {
             MainController.Instance.CompilerInformation = new List<CompilerInformation>
             {
                 new CompilerInformation("GCC", "3.4.5", "/gcc", ""),
-                new CompilerInformation("MSVC", "9.0", "/vc", "")
+                new CompilerInformation("MSVC", "9.0", "/vc", ""),
+                new CompilerInformation("MSVC", "10.0", "/vc10", "")
             };
             MainForm form = this.ShowForm();
             DataGridView grid = Grid(form);
@@ -98,14 +118,24 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Tests
             MethodInfo mouseDown = typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
             mouseDown.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + 5, 0) });
             Assert.True(grid.ContainsFocus);
-            grid.Rows[0].Selected = true;
-            foreach (string keyEvent in new[] { "OnKeyDown", "OnKeyUp" })
+            System.Action<int> deleteRow = rowIndex =>
             {
-                MethodInfo raise = typeof(DataGridView).GetMethod(keyEvent, BindingFlags.NonPublic | BindingFlags.Instance);
-                raise.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
-            }
+                grid.ClearSelection();
+                grid.Rows[rowIndex].Selected = true;
+                foreach (string keyEvent in new[] { "OnKeyDown", "OnKeyUp" })
+                {
+                    MethodInfo raise = typeof(DataGridView).GetMethod(keyEvent, BindingFlags.NonPublic | BindingFlags.Instance);
+                    raise.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                }
+            };
+            deleteRow(0);
+            Assert.DoesNotContain(MainController.Instance.CompilerInformation, c => c.Name == "GCC");
 
-            Assert.Equal("MSVC", Assert.Single(MainController.Instance.CompilerInformation, c => c.Name != "").Name);
+            // Sorted by version, the rows are the blank one, 10.0 and 9.0.
+            grid.Sort(grid.Columns["Version"], ListSortDirection.Ascending);
+            deleteRow(2);
+
+            Assert.Equal("10.0", Assert.Single(MainController.Instance.CompilerInformation, c => c.Name != "").Version);
             form.Close();
         }
 

@@ -307,10 +307,11 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                         }
                         if (!String.IsNullOrEmpty(name))
                         {
-                            // The default is stored with an empty path. SaveConfigFile writes the
-                            // default only if its path is an existing directory, so a default that
-                            // was only loaded is not written back.
-                            defaultCompiler = new CompilerInformation(name, version, "", "");
+                            // The default is the loaded compiler with the same name and version,
+                            // so it has the path that SaveConfigFile checks before writing it; a
+                            // default with no such compiler is stored with an empty path.
+                            defaultCompiler = compilerInfos.Find(info => String.Equals(info.Name, name) && String.Equals(info.Version, version))
+                                ?? new CompilerInformation(name, version, "", "");
                         }
                     }
                 }

@@ -129,6 +129,17 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
         }
 
         /// <summary>
+        /// Gives the table index of the row shown at a grid row index: a grid sorted by a column
+        /// header shows the rows in the order of the table's default view. An index past the
+        /// table's rows, the grid's new row, is returned as it is.
+        /// </summary>
+        private int tableRowIndex(int gridRowIndex)
+        {
+            DataTable table = this.DataSource as DataTable;
+            return gridRowIndex < table.Rows.Count ? table.Rows.IndexOf(table.DefaultView[gridRowIndex].Row) : gridRowIndex;
+        }
+
+        /// <summary>
         /// Under Mono, appends the blank row that stands in for the grid's new row.
         /// </summary>
         private void CustomDataGridView_DataSourceChanged(object sender, EventArgs e)
@@ -209,7 +220,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 return;
             }
 
-            (this.DataSource as DataTable).Rows.RemoveAt(selectedRowIndex);
+            (this.DataSource as DataTable).Rows.RemoveAt(this.tableRowIndex(selectedRowIndex));
 
             if (this.SynchronizeData != null)
             {
@@ -254,10 +265,12 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             try
             {
                 // The custom control is placed over the default editor, and any control left from
-                // the previous cell is cleared first. Mono has no EditingPanel, so there the
-                // custom control is hosted in the default editor, which covers the cell.
+                // the previous cell is cleared and disposed first. Mono has no EditingPanel, so
+                // there the custom control is hosted in the default editor, which covers the cell.
                 Control editingHost = isMono ? args.Control : this.EditingPanel;
+                List<Control> previousEditors = editingHost.Controls.Cast<Control>().ToList();
                 editingHost.Controls.Clear();
+                previousEditors.ForEach(previousEditor => previousEditor.Dispose());
                 string sCurrentCellValue = "";
                 // Falls back to the default editor's text when no cell is selected. Mono still
                 // names the previous cell in SelectedCells here, so the current cell is read.
@@ -358,7 +371,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             var newValue = (sender as TextBoxButtonControl).Path;
             // The target comes from the selection at the moment focus leaves, not from the cell
             // the editor was opened on.
-            var rowIndex = this.SelectedCells[0].RowIndex;
+            var rowIndex = this.tableRowIndex(this.SelectedCells[0].RowIndex);
             var colIndex = this.SelectedCells[0].ColumnIndex;
 
             // Editing the grid's new row has no table row behind it yet. An empty row is appended
@@ -374,7 +387,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
 
         private void cboxversion_Leave(object sender, System.EventArgs e)
         {
-            var rowIndex = this.SelectedCells[0].RowIndex;
+            var rowIndex = this.tableRowIndex(this.SelectedCells[0].RowIndex);
             var colIndex = this.SelectedCells[0].ColumnIndex;
             // Same append as in pathcontrol_Leave. It runs before the sender check, so a row can
             // be added even when nothing is written.
@@ -404,7 +417,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
 
         private void cboxcompiler_Leave(object sender, System.EventArgs e)
         {
-            var rowIndex = this.SelectedCells[0].RowIndex;
+            var rowIndex = this.tableRowIndex(this.SelectedCells[0].RowIndex);
             var colIndex = this.SelectedCells[0].ColumnIndex;
             if (rowIndex >= (this.DataSource as DataTable).Rows.Count)
             {
@@ -432,7 +445,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
 
         private void descriptionTextBox_Leave(object sender, System.EventArgs e)
         {
-            var rowIndex = this.SelectedCells[0].RowIndex;
+            var rowIndex = this.tableRowIndex(this.SelectedCells[0].RowIndex);
             var colIndex = this.SelectedCells[0].ColumnIndex;
             if (rowIndex >= (this.DataSource as DataTable).Rows.Count)
             {
@@ -461,14 +474,14 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
 
         protected void textButton_OnChanged(object sender, PathChangedEventArgs e)
         {
-            var rowIndex = this.SelectedCells[0].RowIndex;
+            var rowIndex = this.tableRowIndex(this.SelectedCells[0].RowIndex);
             if (rowIndex >= (this.DataSource as DataTable).Rows.Count)
             {
                 this.AddEmptyRow();
             }
 
             string sText = e.Path;
-            (this.DataSource as DataTable).Rows[this.SelectedCells[0].RowIndex][this.SelectedCells[0].ColumnIndex] = sText;
+            (this.DataSource as DataTable).Rows[rowIndex][this.SelectedCells[0].ColumnIndex] = sText;
 
             if (this.SynchronizeData != null)
             {

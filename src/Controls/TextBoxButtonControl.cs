@@ -116,7 +116,7 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
                 }
 
                 // if the directory not exist, add message
-                if (!Directory.Exists(path))
+                if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
                 {
                     string sCaption = Resources.CaptionEditField;
                     string sMessage = Resources.InfoMsgDirectoryNotExists;
@@ -134,6 +134,10 @@ namespace torneTec.Veos.Common.Components.CompilerInstallationPathsEditor.Contro
             catch (Exception exception)
             {
                 MessagesHandler.Instance.ShowError("Application Error", "Internal error in TextBoxButtonControl:buttonFolderBrowse_Click.", exception);
+            }
+            finally
+            {
+                fbdialog.Dispose();
             }
         }
 
